@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class RightCollision : MonoBehaviour {
+
+	public GameObject[] Characters; 
+	private RectTransform ForPositionOfCharacter;
+	private LeftCollision Ref;
+	private string Charcatername;
+	
+	void Start(){
+		Ref = GameObject.Find ("LeftCollision").GetComponent<LeftCollision> ();
+	}
+	
+	/// <summary>
+	/// A character touching the right edge is moved 1925 units to the left, the reverse of
+	/// LeftCollision.
+	/// </summary>
+	void OnCollisionEnter2D (Collision2D collisionInfo)
+	{
+		string name;
+		name = collisionInfo.gameObject.name;
+		
+		ForPositionOfCharacter = GameObject.Find (name).GetComponent<RectTransform> ();
+		collisionInfo.gameObject.transform.localPosition = new Vector3 (ForPositionOfCharacter.localPosition.x - 1925, ForPositionOfCharacter.localPosition.y, ForPositionOfCharacter.localPosition.z);
+	}
+}
