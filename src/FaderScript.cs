@@ -26,11 +26,9 @@ public class FaderScript : MonoBehaviour {
 			Fader.color = new Color (0, 0, 0, Mathf.Lerp (Fader.color.a, 1, Time.deltaTime * 5));
 			if (Fader.color.a > 0.95) 
 			{
-				// LoadLevel is called again on every frame while alpha stays between 0.95 and
-				// 0.99.
-				Application.LoadLevel ("GamePlay");
 				if(Fader.color.a > 0.99)
 				{
+					Application.LoadLevel ("GamePlay");
 					fadeOut = true;
 					fader = false;
 				}

@@ -80,9 +80,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		// Register for ad events.
 		bannerView.OnAdLoaded += this.HandleAdLoaded;
 		bannerView.OnAdFailedToLoad  += this.HandleAdFailedToLoad;
-		// Opened is wired to OnAdLoaded, so a banner load runs both HandleAdLoaded and
-		// HandleAdOpened.
-		bannerView.OnAdLoaded += this.HandleAdOpened;
+		bannerView.OnAdOpening += this.HandleAdOpened;
 		bannerView.OnAdClosed += this.HandleAdClosed;
 		bannerView.OnAdLeavingApplication += this.HandleAdLeftApplication;
 		// Load a banner ad.
