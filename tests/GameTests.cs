@@ -37,6 +37,11 @@ public class GameTests
 		return GameObject.Find (name).transform.localPosition.x;
 	}
 
+	static string[] ActiveGrids ()
+	{
+		return Host.GridNames.Where (grid => GameObject.Find (grid)).ToArray ();
+	}
+
 	static void Press (string button)
 	{
 		Host.Click (button);
@@ -264,14 +269,14 @@ public class GameTests
 		Open ("SelectTheGrid");
 		Assert.Equal (0, PlayerPrefs.GetInt ("SliderValue"));
 		Assert.Equal ("3 x 3", Find<Text> ("GridNumber").text);
-		Assert.Equal (Host.GridNames, Host.GridNames.Where (grid => GameObject.Find (grid)));
+		Assert.Equal (Host.GridNames, ActiveGrids ());
 		Host.Run (0.55f);
-		Assert.Equal (new[] { "Grid3x3" }, Host.GridNames.Where (grid => GameObject.Find (grid)));
+		Assert.Equal (new[] { "Grid3x3" }, ActiveGrids ());
 		Host.MoveSlider (4);
 		Assert.Equal ("PlayOneShot GridSlide", PlayerLoop.Log [0]);
 		Assert.Equal (4, PlayerPrefs.GetInt ("SliderValue"));
 		Assert.Equal ("7 x 7", Find<Text> ("GridNumber").text);
-		Assert.Equal (new[] { "Grid7x7" }, Host.GridNames.Where (grid => GameObject.Find (grid)));
+		Assert.Equal (new[] { "Grid7x7" }, ActiveGrids ());
 	}
 
 	[Fact]
