@@ -12,6 +12,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	private BannerView bannerView;
 	private InterstitialAd interstitial;
 	private RewardBasedVideoAd rewardBasedVideo;
+	private int interstitialRetries = 0;
 	
 	private static string outputMessage = string.Empty;
 	
@@ -89,8 +90,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		
 	}
 	/// <summary>
-	/// Builds a fresh interstitial on every call; the load callback shows it right away, and a
-	/// failed load requests again.
+	/// Builds a fresh interstitial on every call, destroying the previous one; the load callback
+	/// shows it right away, and a failed load requests again, at most three times in a row.
 	/// </summary>
 	public void RequestInterstitial()
 	{
@@ -99,6 +100,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 		
 		
+		if (interstitial != null)
+			interstitial.Destroy();
 		// Initialize an InterstitialAd.
 		interstitial = new InterstitialAd(adUnitId);
 		// Register for ad events.
@@ -203,15 +206,16 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	public void HandleInterstitialLoaded(object sender, System.EventArgs args)
 	{
 		// An interstitial is shown the moment it finishes loading.
+		interstitialRetries = 0;
 		ShowInterstitial ();
 		print("HandleInterstitialLoaded event received.");
 	}
 	
 	public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
 	{
-		// Retries straight away with a new request every time a load fails, with no limit or delay
-		// between attempts.
-		RequestInterstitial ();
+		// Retries straight away with a new request, at most three times until a load succeeds.
+		if (interstitialRetries++ < 3)
+			RequestInterstitial ();
 		print("HandleInterstitialFailedToLoad event received with message: " + args.Message);
 	}
 	

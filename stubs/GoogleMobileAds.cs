@@ -1,6 +1,6 @@
 // A plain stand-in for the Google Mobile Ads plugin, not an ad service: only what the game's script
-// calls. With no network here, a load succeeds at once and raises OnAdLoaded; what an ad would show
-// is written to the log.
+// calls. With no network here, a load succeeds at once and raises OnAdLoaded, unless a test has set
+// AdView.failure; what an ad would show is written to the log.
 using System;
 using UnityEngine;
 
@@ -49,6 +49,8 @@ namespace GoogleMobileAds.Api
 	{
 		protected readonly string adUnitId;
 		protected bool loaded;
+		// Set by a test alone: every load then fails with this message.
+		public static string failure;
 		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<EventArgs> OnAdOpening;
@@ -62,6 +64,11 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd (AdRequest request)
 		{
+			if (failure != null) {
+				if (OnAdFailedToLoad != null)
+					OnAdFailedToLoad (this, new AdFailedToLoadEventArgs { Message = failure });
+				return;
+			}
 			Debug.Log (GetType ().Name + " loaded: " + adUnitId);
 			loaded = true;
 			if (OnAdLoaded != null)
@@ -102,6 +109,8 @@ namespace GoogleMobileAds.Api
 			Debug.Log ("Interstitial shown");
 			Opening ();
 		}
+
+		public void Destroy () { Debug.Log ("Interstitial destroyed"); }
 	}
 
 	// Nothing in the game creates one; only its calls are compiled.

@@ -353,5 +353,10 @@ public class GameTests
 		ad.HandleInterstitialFailedToLoad (null, new AdFailedToLoadEventArgs { Message = "No fill" });
 		Assert.Equal ("RequestInterstitial", PlayerLoop.Log [0]);
 		Assert.Contains ("Interstitial shown", PlayerLoop.Log);
+		PlayerLoop.Log.Clear ();
+		AdView.failure = "No network";
+		ad.RequestInterstitial ();
+		AdView.failure = null;
+		Assert.Equal (4, PlayerLoop.Log.Count (line => line == "RequestInterstitial"));
 	}
 }

@@ -84,7 +84,7 @@ namespace Scrolling
 						Vector3 DifferencePosition = character.GetComponent<RectTransform> ().position - tempPosition;
 						foreach (GameObject Characters1 in Characters) {
 							if (Characters1.name != enteredCharacter) {
-								Characters1.GetComponent<RectTransform> ().position = Vector3.Lerp (Characters1.GetComponent<RectTransform> ().position, Characters1.GetComponent<RectTransform> ().position + DifferencePosition, Time.deltaTime * 100);
+								Characters1.GetComponent<RectTransform> ().position += DifferencePosition;
 							}
 						}
 						// Next and Previous become clickable again only once the scroll velocity
