@@ -16,7 +16,7 @@ namespace SliderOfCharacter
 
 		
 		/// <summary>
-		/// All grids start active so they can be looked up, and Function1 hides them 0.5 s later.
+		/// All grids start active so they can be looked up, and HideOtherGrids hides them 0.5 s later.
 		/// </summary>
 		void Awake ()
 		{
@@ -39,7 +39,7 @@ namespace SliderOfCharacter
 			// five names.
 			GridNumber.text = gridNames [value1];
 			
-			Invoke ("Function1",0.5f);
+			Invoke ("HideOtherGrids",0.5f);
 		}
 		
 		
@@ -48,7 +48,7 @@ namespace SliderOfCharacter
 			Character = name;
 		}
 		
-		public void Function1 ()
+		public void HideOtherGrids ()
 		{
 			foreach (GameObject GM in Grids) {
 				
@@ -72,7 +72,7 @@ namespace SliderOfCharacter
 			GridNumber.text = gridNames [value1];
 			
 			// Exactly one of the first five grids stays active: the one matching the slider value.
-			for (int i = 0; i < 5; i++) {
+			for (int i = 0; i < gridNames.Length; i++) {
 				if (i == value1) 
 				{
 					Grids [value1].SetActive (true);
