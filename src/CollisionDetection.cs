@@ -46,7 +46,7 @@ public class CollisionDetection : MonoBehaviour
 			}
 		}
 		NameOfCharacters.text = name;
-		ReferenceForPositionOfCharacters.CharcterAtCenter(name);
+		ReferenceForPositionOfCharacters.CharacterAtCenter(name);
 	}
 	
 	void OnCollisionExit2D (Collision2D collisionInfo)

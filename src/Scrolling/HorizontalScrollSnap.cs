@@ -28,7 +28,7 @@ namespace Scrolling
 		
 		private ScrollRect _scroll_rect;
 		private string enteredCharacter;
-		private PreviousButtonScript ReferenceForTheVariableInPrevioustButtonClass;
+		private PreviousButtonScript ReferenceForTheVariableInPreviousButtonClass;
 		private NextButtonScript ReferenceForTheVariableInNextButtonClass;
 		
 		
@@ -37,13 +37,13 @@ namespace Scrolling
 			_scroll_rect = gameObject.GetComponent<ScrollRect> ();
 			
 			NumberOfCharacters = Characters.Length;
-			float setFirstCharacterPositon = firstCharacterPosition;
+			float characterPosition = firstCharacterPosition;
 			
 			for (int i = 0; i < NumberOfCharacters; i++) {
 				// Characters are spaced evenly from firstCharacterPosition, so with -800 and a
 				// spacing of 275 they sit at -800, -525, -250 and so on.
-				Characters [i].GetComponent<RectTransform> ().anchoredPosition = new Vector3 (setFirstCharacterPositon, Characters [i].GetComponent<RectTransform> ().anchoredPosition.y, 0);
-				setFirstCharacterPositon += distanceBetweenCharacters;
+				Characters [i].GetComponent<RectTransform> ().anchoredPosition = new Vector3 (characterPosition, Characters [i].GetComponent<RectTransform> ().anchoredPosition.y, 0);
+				characterPosition += distanceBetweenCharacters;
 			}
 			// The left collider is placed one spacing plus 200 before the first character, and the
 			// right one a single spacing after the last.
@@ -82,9 +82,9 @@ namespace Scrolling
 						character.GetComponent<RectTransform> ().position = Vector3.Lerp (character.GetComponent<RectTransform> ().position, center.transform.position, Time.deltaTime * 10);
 						
 						Vector3 DifferencePosition = character.GetComponent<RectTransform> ().position - tempPosition;
-						foreach (GameObject Characters1 in Characters) {
-							if (Characters1.name != enteredCharacter) {
-								Characters1.GetComponent<RectTransform> ().position += DifferencePosition;
+						foreach (GameObject otherCharacter in Characters) {
+							if (otherCharacter.name != enteredCharacter) {
+								otherCharacter.GetComponent<RectTransform> ().position += DifferencePosition;
 							}
 						}
 						// Next and Previous become clickable again only once the scroll velocity
@@ -119,7 +119,7 @@ namespace Scrolling
 			dragging = false;
 		}
 		
-		public void CharcterAtCenter (string name)
+		public void CharacterAtCenter (string name)
 		{
 			enteredCharacter = name;
 			foreach (GameObject character in Characters) {
