@@ -51,10 +51,7 @@ public class CollisionDetection : MonoBehaviour
 	
 	void OnCollisionExit2D (Collision2D collisionInfo)
 	{
-		string name;
-		name = collisionInfo.gameObject.name;
-		
-		ReferenceForPositionOfCharacters.MovedCharacter(name);
+		ReferenceForPositionOfCharacters.MovedCharacter(collisionInfo.gameObject.name);
 	}
 
 }

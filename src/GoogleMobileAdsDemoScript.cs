@@ -269,11 +269,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	
 	public void HandleRewardBasedVideoRewarded(object sender, Reward args)
 	{
-		string type = args.Type;
-		double amount = args.Amount;
 		print(
 			"HandleRewardBasedVideoRewarded event received for "
-				+ amount.ToString() + " " + type);
+				+ args.Amount + " " + args.Type);
 	}
 	
 	public void HandleRewardBasedVideoLeftApplication(object sender, System.EventArgs args)

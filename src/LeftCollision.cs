@@ -5,7 +5,7 @@ public class LeftCollision : MonoBehaviour {
 	public GameObject[] Characters; 
 	private RectTransform ForPositionOfCharacter;
 	private LeftCollision Ref;
-	private string Charcatername;
+	private string CharacterName;
 
 	void Start(){
 		Ref = GameObject.Find ("LeftCollision").GetComponent<LeftCollision> ();
@@ -17,10 +17,7 @@ public class LeftCollision : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter2D (Collision2D collisionInfo)
 	{
-		string name;
-		name = collisionInfo.gameObject.name;
-		
-		ForPositionOfCharacter = GameObject.Find (name).GetComponent<RectTransform> ();
+		ForPositionOfCharacter = GameObject.Find (collisionInfo.gameObject.name).GetComponent<RectTransform> ();
 		collisionInfo.gameObject.transform.localPosition = new Vector3 (ForPositionOfCharacter.localPosition.x + 1925, ForPositionOfCharacter.localPosition.y, ForPositionOfCharacter.localPosition.z);
 	}
 	
