@@ -129,7 +129,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// rewardBasedVideo is never assigned in the code shown, so this method and
+	/// rewardBasedVideo is never assigned, so this method and
 	/// ShowRewardBasedVideo need it set first.
 	/// </summary>
 	private void RequestRewardBasedVideo()

@@ -27,7 +27,7 @@ public class NextButtonScript : MonoBehaviour
 	{
 		GameController.instance.SourceForSfxSounds (GameController.sfxSoundsOfScene.NextAndPreviousButton);
 		
-		// Setting dragging to true stops the snap in Update; nothing shown here clears it again,
+		// Setting dragging to true stops the snap in Update; nothing here clears it again,
 		// so it stays set until a drag ends.
 		ReferenceForPositionOfCharacters.dragging = true;
 		
